@@ -1,0 +1,10 @@
+using DriverSignInAPI.Models;
+using System.Data.SqlClient;
+using System.Web.Http;
+
+namespace DriverSignInAPI.Controllers
+{
+    public class AppointmentsController : ApiController
+    {
+    }
+}

@@ -1,5 +1,6 @@
 using DriverSignInAPI.Models;
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net.Http;
@@ -10,7 +11,7 @@ namespace DriverSignInAPI.Controllers
     [RoutePrefix("api/drivers")]
     public class DriversController : ApiController
     {
-        private const string CONNECTION_STRING = @"data source=dbserver.example;initial catalog=AppDatabase;persist security info=True;user id=<db-user>;password=<db-password>;";
+        private static readonly string CONNECTION_STRING = ConfigurationManager.ConnectionStrings["AppDatabase"].ConnectionString;
 
         [HttpGet]
         [Route("{orderNumber}")]

@@ -1,0 +1,2 @@
+CREATE TABLE DockAppointment (WarehouseName nvarchar(50), FacilityName nvarchar(50), DockName nvarchar(50), AppointmentNumber nvarchar(50), DriverName nvarchar(100), EquipmentNumber nvarchar(50), DriverLicenseNumber nvarchar(50));
+CREATE TABLE DockAppointmentDetail (WarehouseName nvarchar(50), FacilityName nvarchar(50), DockName nvarchar(50), AppointmentNumber nvarchar(50), OrderNumber nvarchar(50));

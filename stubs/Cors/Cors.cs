@@ -1,6 +1,5 @@
 // Stand-in for Microsoft.AspNet.WebApi.Cors (System.Web.Http.Cors), which is not served here:
 // just the policy attribute and EnableCors that WebApiConfig calls.
-using System;
 using System.Net;
 using System.Net.Http;
 using System.Threading;
